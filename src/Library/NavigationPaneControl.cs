@@ -97,7 +97,7 @@ namespace BitLaboratory.Windows.NavigationPanes
         private const int SplitterHeight = 6;
         private readonly Gradient _paneGradient, _paneHighlightGradient, _paneSelectedGradient, _paneSelectedHighlightGradient, _paneTitleGradient, _splitterGradient;
         private readonly TrayOptions _panesTrayOptions;
-        private readonly ContextMenuStrip _optionsMenu = new ContextMenuStrip();
+        internal readonly ContextMenuStrip OptionsMenu = new ContextMenuStrip();
         private NavigationPane _selected;
         private Color _borderColor = SystemColors.ControlDark;
         private GradientStyle _gradientStyle = GradientStyle.Vertical;
@@ -131,7 +131,7 @@ namespace BitLaboratory.Windows.NavigationPanes
             _paneTitleGradient = new Gradient(SystemColors.ControlDark, SystemColors.ControlDarkDark) { Changed = changed };
             _splitterGradient = new Gradient(SystemColors.Control, SystemColors.ControlDark) { Changed = changed };
             _panesTrayOptions = new TrayOptions { Changed = changed };
-            _optionsMenu.Items.Add("Navigation Pane Options...", null, (sender, e) => PanesTrayOptionsMenuClick?.Invoke(this, EventArgs.Empty));
+            OptionsMenu.Items.Add("Navigation Pane Options...", null, (sender, e) => PanesTrayOptionsMenuClick?.Invoke(this, EventArgs.Empty));
         }
 
         [Browsable(false)]
@@ -250,7 +250,7 @@ namespace BitLaboratory.Windows.NavigationPanes
             if (_panesTrayOptions.ShowOptionsMenu)
             {
                 Rectangle r = OptionsBounds;
-                using (SolidBrush brush = new SolidBrush(_hot == _optionsMenu ? _panesTrayOptions.HighlightColor : _paneTextForeColor))
+                using (SolidBrush brush = new SolidBrush(_hot == OptionsMenu ? _panesTrayOptions.HighlightColor : _paneTextForeColor))
                 {
                     g.FillPolygon(brush, new[] { new Point(r.X + 4, r.Y + r.Height / 2 - 2), new Point(r.X + 12, r.Y + r.Height / 2 - 2), new Point(r.X + 8, r.Y + r.Height / 2 + 2) });
                 }
@@ -262,7 +262,7 @@ namespace BitLaboratory.Windows.NavigationPanes
         {
             if (OptionsBounds.Contains(p))
             {
-                return _optionsMenu;
+                return OptionsMenu;
             }
             foreach (KeyValuePair<Rectangle, NavigationPane> item in Buttons)
             {
@@ -290,9 +290,9 @@ namespace BitLaboratory.Windows.NavigationPanes
                 _dragY = e.Y;
                 _dragCount = Buttons.Count;
             }
-            else if (hit == _optionsMenu)
+            else if (hit == OptionsMenu)
             {
-                _optionsMenu.Show(this, new Point(OptionsBounds.Right, OptionsBounds.Top), ToolStripDropDownDirection.AboveRight);
+                OptionsMenu.Show(this, new Point(OptionsBounds.Right, OptionsBounds.Top), ToolStripDropDownDirection.AboveRight);
             }
             else if (hit is NavigationPane pane)
             {
@@ -335,7 +335,7 @@ namespace BitLaboratory.Windows.NavigationPanes
         {
             if (disposing)
             {
-                _optionsMenu.Dispose();
+                OptionsMenu.Dispose();
             }
             base.Dispose(disposing);
         }
