@@ -184,10 +184,11 @@ namespace NavigationPanes
                 if(i>=0 && i<_panesList.Items.Count-1)
                 {
                     BitLaboratory.Windows.NavigationPanes.NavigationPane pane=(BitLaboratory.Windows.NavigationPanes.NavigationPane)_panesList.Items[index];
+                    bool isChecked=_panesList.GetItemChecked(index);
                     _panesList.Items.RemoveAt(index);
                     _panesList.Items.Insert(index-1,pane);
-                    // RemoveAt and Insert drop the check state, so it is set again from the pane.
-                    _panesList.SetItemChecked(index-1,((BitLaboratory.Windows.NavigationPanes.NavigationPane)_panesList.Items[index-1]).Visible);
+                    // RemoveAt and Insert drop the check state, so the item's own state is set again.
+                    _panesList.SetItemChecked(index-1,isChecked);
                 }                
                 newSelection[i]=index-1;
             }
@@ -207,9 +208,10 @@ namespace NavigationPanes
                 if(i>=0 && i<_panesList.Items.Count-1)
                 {
                     BitLaboratory.Windows.NavigationPanes.NavigationPane pane=(BitLaboratory.Windows.NavigationPanes.NavigationPane)_panesList.Items[index];
+                    bool isChecked=_panesList.GetItemChecked(index);
                     _panesList.Items.RemoveAt(index);
                     _panesList.Items.Insert(index+1,pane);
-                    _panesList.SetItemChecked(index+1,((BitLaboratory.Windows.NavigationPanes.NavigationPane)_panesList.Items[index+1]).Visible);
+                    _panesList.SetItemChecked(index+1,isChecked);
                 }                
                 newSelection[i]=index+1;
             }
