@@ -175,6 +175,7 @@ namespace BitLaboratory.Windows.NavigationPanes
 
         protected override void OnLayout(LayoutEventArgs e)
         {
+            base.OnLayout(e);
             Rectangle r = Rectangle.Inflate(ClientRectangle, -1, -1);
             List<NavigationPane> shown = new List<NavigationPane>();
             foreach (NavigationPane pane in NavigationPanes)
