@@ -421,6 +421,7 @@ namespace NavigationPanes
 			PanesTrayOptions opts = new PanesTrayOptions();
 			// ShowDialog blocks until the dialog closes, with _control as its owner.
 			opts.ShowDialog(_control);
+			opts.Dispose();
 		}
 
 		private void _labelShowPopup_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
