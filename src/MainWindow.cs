@@ -396,7 +396,7 @@ namespace NavigationPanes
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "MainWindow";
             this.Text = "BitLaboratory Navigation Panes";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.MainWindow_Load);
             this._control.ResumeLayout(false);
             this.Home.ResumeLayout(false);
             this.Tools.ResumeLayout(false);
@@ -408,7 +408,7 @@ namespace NavigationPanes
         }
         #endregion
 
-		private void Form1_Load(object sender, EventArgs e)
+		private void MainWindow_Load(object sender, EventArgs e)
 		{
 			// The grids edit the live control and popup, so a property change shows on them at
 			// once.
