@@ -157,7 +157,7 @@ namespace NavigationPanes
             foreach(BitLaboratory.Windows.NavigationPanes.NavigationPane pane in _panes.NavigationPanes)
             {
                 itemIndex=_panesList.Items.Add(pane);
-                _panesList.SetItemChecked(itemIndex,((BitLaboratory.Windows.NavigationPanes.NavigationPane)_panesList.Items[itemIndex]).Visible);
+                _panesList.SetItemChecked(itemIndex,pane.Visible);
             }
         }
 
@@ -230,12 +230,11 @@ namespace NavigationPanes
         }
         private void OnSelectedIndexChanged(object sender, EventArgs e)
         {
-            int count=_panesList.SelectedIndices.Count;
-            bool running=count>0;
+            bool hasSelection=_panesList.SelectedIndices.Count>0;
             // The selection moves as a block, so if it touches either end, that direction is
             // disabled.
-            _moveUp.Enabled=running && !_panesList.GetSelected(0);
-            _moveDown.Enabled=running && !_panesList.GetSelected(_panesList.Items.Count-1);
+            _moveUp.Enabled=hasSelection && !_panesList.GetSelected(0);
+            _moveDown.Enabled=hasSelection && !_panesList.GetSelected(_panesList.Items.Count-1);
         }
     }
 
